@@ -12,7 +12,7 @@ namespace GARVANIA.Shared.v1.Services
         {
             _client = new HttpClient
             {
-                BaseAddress = new Uri("https://integration.example")
+                BaseAddress = new Uri(Environment.GetEnvironmentVariable("INTEGRATION_URL") ?? "https://integration.example")
             };
 
             _client.DefaultRequestHeaders.Add("lid", lid);

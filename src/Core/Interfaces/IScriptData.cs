@@ -1,0 +1,9 @@
+namespace Core.Interfaces
+{
+    /// <summary>
+    /// Script data that ScriptComposerClient.Publish accepts.
+    /// </summary>
+    public interface IScriptData
+    {
+    }
+}

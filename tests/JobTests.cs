@@ -1,0 +1,47 @@
+using System.Text.Json;
+
+using GARVANIA.Shared.v1.Interfaces;
+using GARVANIA.Shared.v1.Services;
+using Xunit;
+
+namespace GARVANIA.Shared.Tests
+{
+    public class JobTests
+    {
+        private record Parameters(int Discount, string Region) : IUpdateFilter;
+
+        [Fact]
+        public async Task UpdateParametersPostsToItsWebhookWithTheHeadersAndParameters()
+        {
+            var (request, body) = await Listener.Catch(url =>
+            {
+                Environment.SetEnvironmentVariable("INTEGRATION_URL", url);
+                return Integration.UpdateParameters("lid-1", "gid-1", new Parameters(10, "eu"));
+            });
+
+            Assert.Equal("POST", request.HttpMethod);
+            Assert.Equal("/webhook/%3Cupdate-parameters-webhook-id%3E", request.RawUrl);
+            Assert.Equal("lid-1", request.Headers["lid"]);
+            Assert.Equal("gid-1", request.Headers["gid"]);
+            Assert.Equal("<integration-secret>", request.Headers["x-secret"]);
+            Assert.Equal(new Parameters(10, "eu"), JsonSerializer.Deserialize<Parameters>(body, JsonSerializerOptions.Web));
+        }
+
+        [Fact]
+        public async Task RepublishPostsTheGidAndTriggerTime()
+        {
+            var triggerAt = new DateTime(2027, 1, 2, 3, 4, 5, DateTimeKind.Utc);
+            var (request, body) = await Listener.Catch(url =>
+            {
+                Environment.SetEnvironmentVariable("INTEGRATION_URL", url);
+                return Integration.Republish("lid-2", "gid-2", triggerAt);
+            });
+
+            Assert.Equal("POST", request.HttpMethod);
+            Assert.Equal("/webhook/%3Crepublish-webhook-id%3E", request.RawUrl);
+            Assert.Equal("lid-2", request.Headers["lid"]);
+            Assert.Null(request.Headers["gid"]);
+            Assert.Equal("""{"gid":"gid-2","triggerAt":"2027-01-02T03:04:05Z"}""", body);
+        }
+    }
+}
