@@ -1,5 +1,6 @@
 using System.Text.Json;
 
+using Core.Interfaces;
 using GARVANIA.Shared.v1.Interfaces;
 using GARVANIA.Shared.v1.Services;
 using Xunit;
@@ -9,6 +10,8 @@ namespace GARVANIA.Shared.Tests
     public class JobTests
     {
         private record Parameters(int Discount, string Region) : IUpdateFilter;
+
+        private record Script(string Gid, string Body) : IScriptData;
 
         [Fact]
         public async Task UpdateParametersPostsToItsWebhookWithTheHeadersAndParameters()
@@ -42,6 +45,23 @@ namespace GARVANIA.Shared.Tests
             Assert.Equal("lid-2", request.Headers["lid"]);
             Assert.Null(request.Headers["gid"]);
             Assert.Equal("""{"gid":"gid-2","triggerAt":"2027-01-02T03:04:05Z"}""", body);
+        }
+
+        [Fact]
+        public async Task PublishPostsTheScriptDataWithTheLidOnThatRequestAlone()
+        {
+            using var client = new HttpClient();
+            var (request, body) = await Listener.Catch(url =>
+            {
+                client.BaseAddress = new Uri(url);
+                return Task.Run(() => new ScriptComposerClient("lid-3", client).Publish(new Script("gid-3", "say hi")));
+            });
+
+            Assert.Equal("POST", request.HttpMethod);
+            Assert.Equal("/publish", request.RawUrl);
+            Assert.Equal("lid-3", request.Headers["lid"]);
+            Assert.Equal(new Script("gid-3", "say hi"), JsonSerializer.Deserialize<Script>(body, JsonSerializerOptions.Web));
+            Assert.Empty(client.DefaultRequestHeaders);
         }
     }
 }
