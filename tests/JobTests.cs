@@ -16,10 +16,12 @@ namespace GARVANIA.Shared.Tests
         [Fact]
         public async Task UpdateParametersPostsToItsWebhookWithTheHeadersAndParameters()
         {
-            var (request, body) = await Listener.Catch(url =>
+            var leftOpen = true;
+            var (request, body) = await Listener.Catch(async url =>
             {
                 Environment.SetEnvironmentVariable("INTEGRATION_URL", url);
-                return Integration.UpdateParameters("lid-1", "gid-1", new Parameters(10, "eu"));
+                await Integration.UpdateParameters("lid-1", "gid-1", new Parameters(10, "eu"));
+                leftOpen = Listener.Connected(url);
             });
 
             Assert.Equal("POST", request.HttpMethod);
@@ -28,16 +30,19 @@ namespace GARVANIA.Shared.Tests
             Assert.Equal("gid-1", request.Headers["gid"]);
             Assert.Equal("<integration-secret>", request.Headers["x-secret"]);
             Assert.Equal(new Parameters(10, "eu"), JsonSerializer.Deserialize<Parameters>(body, JsonSerializerOptions.Web));
+            Assert.False(leftOpen);
         }
 
         [Fact]
         public async Task RepublishPostsTheGidAndTriggerTime()
         {
             var triggerAt = new DateTime(2027, 1, 2, 3, 4, 5, DateTimeKind.Utc);
-            var (request, body) = await Listener.Catch(url =>
+            var leftOpen = true;
+            var (request, body) = await Listener.Catch(async url =>
             {
                 Environment.SetEnvironmentVariable("INTEGRATION_URL", url);
-                return Integration.Republish("lid-2", "gid-2", triggerAt);
+                await Integration.Republish("lid-2", "gid-2", triggerAt);
+                leftOpen = Listener.Connected(url);
             });
 
             Assert.Equal("POST", request.HttpMethod);
@@ -45,6 +50,7 @@ namespace GARVANIA.Shared.Tests
             Assert.Equal("lid-2", request.Headers["lid"]);
             Assert.Null(request.Headers["gid"]);
             Assert.Equal("""{"gid":"gid-2","triggerAt":"2027-01-02T03:04:05Z"}""", body);
+            Assert.False(leftOpen);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 
 using Xunit;
@@ -34,5 +35,12 @@ namespace GARVANIA.Shared.Tests
             await sent;
             return (context.Request, body);
         }
+
+        /// <summary>
+        /// Whether this machine still holds a connection open to the listener at url.
+        /// </summary>
+        public static bool Connected(string url) =>
+            IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Any(c => c.RemoteEndPoint.Port == new Uri(url).Port && c.State == TcpState.Established);
     }
 }

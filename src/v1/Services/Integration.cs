@@ -4,7 +4,7 @@ using GARVANIA.Shared.v1.Interfaces;
 
 namespace GARVANIA.Shared.v1.Services
 {
-    public class Integration
+    public class Integration : IDisposable
     {
         private readonly HttpClient _client;
 
@@ -18,6 +18,8 @@ namespace GARVANIA.Shared.v1.Services
             _client.DefaultRequestHeaders.Add("lid", lid);
             _client.DefaultRequestHeaders.Add("x-secret", "<integration-secret>");
         }
+
+        public void Dispose() => _client.Dispose();
 
         private async Task UpdateParametersAsync<T>(T parameters, string gid)
             where T : IUpdateFilter
@@ -50,14 +52,14 @@ namespace GARVANIA.Shared.v1.Services
         public static async Task UpdateParameters<T>(string lid, string gid, T parameters)
             where T : IUpdateFilter
         {
-            var integration = new Integration(lid);
+            using var integration = new Integration(lid);
             await integration.UpdateParametersAsync(parameters, gid);
         }
 
-        public static Task Republish(string lid, string gid, DateTime triggerAt)
+        public static async Task Republish(string lid, string gid, DateTime triggerAt)
         {
-            var integration = new Integration(lid);
-            return integration.Republish(gid, triggerAt);
+            using var integration = new Integration(lid);
+            await integration.Republish(gid, triggerAt);
         }
     }
 }
